@@ -1,0 +1,13 @@
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// Used to identify the type of native ad.
+    /// </summary>
+    public enum NativeAdType
+    {
+        /// <summary>
+        /// Identifies CustomTemplate ad.
+        /// </summary>
+        CustomTemplate
+    }
+}

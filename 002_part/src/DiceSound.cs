@@ -1,0 +1,66 @@
+using System;
+using UnityEngine;
+using Random = UnityEngine.Random;
+
+[Serializable]
+public class DiceSound : MonoBehaviour
+{
+	public AudioClip hit1;
+
+	public AudioClip hit2;
+
+	public AudioClip hit3;
+
+	private float impactSoundThreshold;
+
+	private int lastTime;
+
+	public DiceSound()
+	{
+		impactSoundThreshold = 0.25f;
+	}
+
+	public virtual void OnCollisionStay(Collision collision)
+	{
+	}
+
+	public virtual void OnCollisionEnter(Collision collision)
+	{
+		PlayCollisionSound(collision);
+	}
+
+	public virtual void PlayCollisionSound(Collision collision)
+	{
+		// Plays only above the speed threshold and more than one second after lastTime. lastTime
+		// holds whole seconds, so the real gap varies.
+		if (!(collision.relativeVelocity.magnitude <= impactSoundThreshold) && !(Time.time <= lastTime + 1))
+		{
+			int num = Random.Range(0, 3);
+			if (num == 0)
+			{
+				((Component)this).GetComponent<AudioSource>().clip = hit1;
+			}
+			else if (num == 1)
+			{
+				((Component)this).GetComponent<AudioSource>().clip = hit2;
+			}
+			else if (num == 2)
+			{
+				((Component)this).GetComponent<AudioSource>().clip = hit3;
+			}
+			else
+			{
+				((Component)this).GetComponent<AudioSource>().clip = hit1;
+			}
+			// Volume rises from 0 at speed 0.25 to 1 at speed 1.0, and faster hits stay at 1.
+			float volume = Mathf.InverseLerp(impactSoundThreshold, impactSoundThreshold * 4f, collision.relativeVelocity.magnitude);
+			((Component)this).GetComponent<AudioSource>().volume = volume;
+			((Component)this).GetComponent<AudioSource>().Play();
+			lastTime = (int)Time.time;
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

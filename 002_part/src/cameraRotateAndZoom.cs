@@ -1,0 +1,133 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class cameraRotateAndZoom : MonoBehaviour
+{
+	private float relScaleSnap;
+
+	private float relScale;
+
+	private float oldScale;
+
+	public Camera cam;
+
+	public Transform cameraPointA;
+
+	public Transform cameraPointB;
+
+	private float rotx;
+
+	private float roty;
+
+	private float initrotxa;
+
+	private float initrotya;
+
+	private float initrotxb;
+
+	private float initrotyb;
+
+	public float rothoek;
+
+	public float mixCamPoint;
+
+	public cameraRotateAndZoom()
+	{
+		relScaleSnap = 30f;
+		relScale = 30f;
+		rothoek = 25f;
+		mixCamPoint = 0.5f;
+	}
+
+	public virtual void Start()
+	{
+		initrotxa = ((Component)cameraPointA).transform.localRotation.eulerAngles.x;
+		initrotya = ((Component)cameraPointA).transform.localRotation.eulerAngles.y;
+		initrotxb = ((Component)cameraPointB).transform.localRotation.eulerAngles.x;
+		initrotyb = ((Component)cameraPointB).transform.localRotation.eulerAngles.y;
+	}
+
+	public virtual void FixedUpdate()
+	{
+		// In FixedUpdate, Time.deltaTime is the fixed step. The camera eases toward the blend of A
+		// and B.
+		Vector3 position = Vector3.Lerp(((Component)cameraPointA).transform.position, ((Component)cameraPointB).transform.position, mixCamPoint);
+		Quaternion rotation = Quaternion.Slerp(((Component)cameraPointA).transform.rotation, ((Component)cameraPointB).transform.rotation, mixCamPoint);
+		((Component)cam).transform.rotation = Quaternion.Slerp(((Component)cam).transform.rotation, rotation, Time.deltaTime * 2f);
+		((Component)cam).transform.position = Vector3.Slerp(((Component)cam).transform.position, position, Time.deltaTime * 2f);
+		if (Input.touchCount == 1)
+		{
+			// A vertical drag of 400 pixels sweeps the whole blend, and the same drag also tilts
+			// through roty.
+			mixCamPoint -= Input.GetTouch(0).deltaPosition.y / 400f;
+			if (!(mixCamPoint >= 0f))
+			{
+				mixCamPoint = 0f;
+			}
+			if (!(mixCamPoint <= 1f))
+			{
+				mixCamPoint = 1f;
+			}
+			rotx += Input.GetTouch(0).deltaPosition.x / 4f;
+			roty += Input.GetTouch(0).deltaPosition.y / 4f;
+		}
+		if (Input.touchCount >= 2)
+		{
+			// On a screen 800 pixels wide, fingers 200 apart give 0 and fingers 400 apart give 30.
+			float num = Screen.width / 4;
+			float num2 = Screen.width / 2;
+			Vector2 position2 = Input.GetTouch(0).position;
+			Vector2 vector = position2 - Input.GetTouch(1).position;
+			float num3 = (vector.magnitude - num) / (num2 - num) * 30f;
+			// -1 marks a new pinch, so its first frame changes nothing.
+			if (oldScale == -1f)
+			{
+				oldScale = num3;
+			}
+			// Spreading the fingers lowers relScale, narrowing the view toward fov 30. Pinching
+			// widens it up to 60.
+			relScale += (oldScale - num3) / 4f;
+			oldScale = num3;
+			if (!(relScale >= 0f))
+			{
+				relScale = 0f;
+			}
+			if (!(relScale <= 30f))
+			{
+				relScale = 30f;
+			}
+		}
+		else
+		{
+			oldScale = -1f;
+		}
+		relScaleSnap += (relScale - relScaleSnap) / 10f;
+		cam.fov = 30f + relScaleSnap;
+		// The orbit limit shrinks as the view widens: 25 degrees either way at relScale 0, none at
+		// 30.
+		float num4 = 1f - relScale / 30f;
+		if (!(rotx <= rothoek * num4))
+		{
+			rotx = rothoek * num4;
+		}
+		if (!(rotx >= (0f - rothoek) * num4))
+		{
+			rotx = (0f - rothoek) * num4;
+		}
+		if (!(roty <= rothoek * num4))
+		{
+			roty = rothoek * num4;
+		}
+		if (!(roty >= (0f - rothoek) * num4))
+		{
+			roty = (0f - rothoek) * num4;
+		}
+		((Component)cameraPointA).transform.localRotation = Quaternion.Euler(initrotxa + roty, 0f, 0f) * Quaternion.Euler(0f, initrotya - rotx, 0f);
+		((Component)cameraPointB).transform.localRotation = Quaternion.Euler(initrotxb + roty, 0f, 0f) * Quaternion.Euler(0f, initrotyb - rotx, 0f);
+	}
+
+	public virtual void Main()
+	{
+	}
+}

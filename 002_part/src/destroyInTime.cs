@@ -1,0 +1,31 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class destroyInTime : MonoBehaviour
+{
+	public float delay;
+
+	public destroyInTime()
+	{
+		delay = 1f;
+	}
+
+	public virtual void Start()
+	{
+		((MonoBehaviour)this).Invoke("destroyAll", delay);
+	}
+
+	/// <summary>
+	/// This object and its children get onDeath before removal, and receivers are optional.
+	/// </summary>
+	public virtual void destroyAll()
+	{
+		((Component)this).BroadcastMessage("onDeath", SendMessageOptions.DontRequireReceiver);
+		Destroy(((Component)this).gameObject);
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,30 @@
+using System;
+using UnityEngine;
+using Object = UnityEngine.Object;
+using Random = UnityEngine.Random;
+
+[Serializable]
+public class flowergenerator : MonoBehaviour
+{
+	public GameObject flowerroot;
+
+	/// <summary>
+	/// One flower every 4 seconds, the first after 4 seconds.
+	/// </summary>
+	public virtual void Start()
+	{
+		((MonoBehaviour)this).InvokeRepeating("timed", 4f, 4f);
+	}
+
+	public virtual void timed()
+	{
+		GameObject val = (GameObject)Object.Instantiate(flowerroot, ((Component)this).transform.position + new Vector3(Random.Range(-1f, 1f), 0f, Random.Range(-1f, 1f)), Quaternion.identity);
+		val.transform.parent = ((Component)this).transform;
+		// Reset after parenting so each flower matches this object's orientation.
+		val.transform.localRotation = Quaternion.identity;
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,136 @@
+using System;
+using UnityEngine;
+using Object = UnityEngine.Object;
+using Random = UnityEngine.Random;
+
+/// <summary>
+/// Recursive stem: each instance spawns a continuation with iteration one lower. The instance at 0
+/// spawns a flower instead.
+/// </summary>
+[Serializable]
+public class stemscript : MonoBehaviour
+{
+	public int iteration;
+
+	public GameObject stem;
+
+	public GameObject flower;
+
+	public GameObject leaf;
+
+	public Vector2 direction;
+
+	public Vector3 scalePower;
+
+	private float snap;
+
+	private float counter;
+
+	public stemscript()
+	{
+		iteration = 5;
+		// Each level is 0.9 of its parent's scale, and this compounds down the chain.
+		scalePower = new Vector3(0.9f, 0.9f, 0.9f);
+	}
+
+	public virtual void Start()
+	{
+		spawn();
+		((MonoBehaviour)this).InvokeRepeating("timed", 1f, 0.025f);
+	}
+
+	public virtual void spawn()
+	{
+		GameObject val = null;
+		if (iteration == 0)
+		{
+			val = (GameObject)Object.Instantiate(flower, new Vector3(0f, 0f, 0f), Quaternion.identity);
+			val.name = "f" + iteration;
+		}
+		if (iteration > 0)
+		{
+			// The stem prefab must carry a stemscript.
+			val = (GameObject)Object.Instantiate(stem, new Vector3(0f, 0f, 0f), Quaternion.identity);
+			val.name = "n" + iteration;
+			((stemscript)val.GetComponent(typeof(stemscript))).iteration = iteration - 1;
+			((stemscript)val.GetComponent(typeof(stemscript))).direction = direction;
+		}
+		val.transform.parent = ((Component)this).transform;
+		val.transform.localScale = scalePower;
+		val.transform.localRotation = Quaternion.identity;
+		val.transform.localPosition = new Vector3(0f, 0f, 0f);
+		Vector3 val2 = new Vector3(0f, 0f, 2f);
+		val2.Scale(val.transform.lossyScale);
+		val.transform.Translate(val2);
+		val.transform.Rotate(direction.x, direction.y, 0f);
+		if (iteration > 1)
+		{
+			// Leaves (1 in 3) and side branches (1 in 2) only appear above iteration 1.
+			if (Random.Range(0, 3) < 1)
+			{
+				val = (GameObject)Object.Instantiate(leaf, new Vector3(0f, 0f, 0f), Quaternion.identity);
+				val.name = "l" + iteration;
+				val.transform.parent = ((Component)this).transform;
+				val.transform.localScale = scalePower;
+				val.transform.localRotation = Quaternion.identity;
+				val.transform.localPosition = new Vector3(0f, 0f, 0f);
+				val2 = new Vector3(0f, 0f, 2f);
+				val2.Scale(val.transform.lossyScale);
+				val.transform.Translate(val2);
+				val.transform.Rotate(direction.x, direction.y, Random.Range(-180, 180));
+			}
+			if (Random.Range(0, 2) < 1)
+			{
+				val = (GameObject)Object.Instantiate(stem, new Vector3(0f, 0f, 0f), Quaternion.identity);
+				val.name = "s" + iteration;
+				((stemscript)val.GetComponent(typeof(stemscript))).iteration = iteration - 1;
+				val.transform.parent = ((Component)this).transform;
+				val.transform.localRotation = Quaternion.identity;
+				// The side branch gets a random bend from -20 to 19 degrees, and it is stored on
+				// this instance too.
+				direction.x = Random.Range(-20, 20);
+				direction.y = Random.Range(-20, 20);
+				((stemscript)val.GetComponent(typeof(stemscript))).direction = direction;
+				val.transform.localScale = scalePower;
+				val2 = new Vector3(0f, 0f, 2f);
+				val2.Scale(val.transform.lossyScale);
+				val.transform.Translate(val2);
+				val.transform.Rotate(direction.x, direction.y, 0f);
+				val.transform.localPosition = new Vector3(0f, 0f, 0f);
+			}
+		}
+	}
+
+	public virtual void timed()
+	{
+		// Called every 0.025 seconds after 1 second. counter passes 9 after 451 calls, about 12.3
+		// seconds, and then stops.
+		counter += 0.02f;
+		if (!(snap >= 7.9f))
+		{
+			// Eases toward 8 by 1/40 of the gap per call, so the final scale is about 0.79.
+			snap += (8f - snap) / 40f;
+		}
+		if (!(counter <= 9f))
+		{
+			((MonoBehaviour)this).CancelInvoke("timed");
+		}
+		((Component)this).transform.localScale = new Vector3(snap / 10f, snap / 10f, snap / 10f);
+		((Component)this).transform.localRotation = Quaternion.identity;
+		((Component)this).transform.localPosition = new Vector3(0f, 0f, 0f);
+		// Position is rebuilt each call. The bend grows with counter/8 and ends at 9/8 of
+		// direction.
+		Vector3 val = new Vector3(0f, 0f, 2.4f);
+		val.Scale(((Component)this).transform.lossyScale);
+		((Component)this).transform.Translate(val);
+		((Component)this).transform.Rotate(direction.x * (counter / 8f), direction.y * (counter / 8f), 0f);
+	}
+
+	public virtual void Update()
+	{
+	}
+
+	public virtual void Main()
+	{
+	}
+}
