@@ -196,7 +196,7 @@ public static class Scenes
 		for (int i = 1; i <= 5; i++)
 		{
 			int w = i;
-			Button("World " + i, menu.panels[1].transform, new Vector2(0, 140 - 50 * i), i == 4 ? options.openStore : () => menu.setWorld(w));
+			Button("World " + i, menu.panels[1].transform, new Vector2(0, 140 - 50 * i), i == 2 ? options.openStore : () => menu.setWorld(w));
 		}
 
 		Transform opts = menu.panels[2].transform;
@@ -313,7 +313,7 @@ public static class Scenes
 		levels.names = Enumerable.Range(1, 5).Select(i => "World " + i).ToList();
 		levels.textures = Enumerable.Range(1, 5).Select(i => (Texture)Tex("world " + i, Color.white)).ToList();
 		levels.buytextures = Enumerable.Range(1, 5).Select(i => (Texture)Tex("buy world " + i, Color.white)).ToList();
-		levels.fullVersion = Enumerable.Range(1, 5).Select(i => i == 4).ToList();
+		levels.fullVersion = Enumerable.Range(1, 5).Select(i => i == 2).ToList();
 		levels.levelID = Enumerable.Range(1, 5).ToList();
 		levels.quality = Enumerable.Range(0, 4).Select(i => (Texture)Tex("quality " + i, Color.white)).ToList();
 		levels.qualityID = Enumerable.Range(0, 4).ToList();

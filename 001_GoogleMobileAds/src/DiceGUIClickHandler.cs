@@ -83,9 +83,7 @@ text.gameObject.SetActive(false);
 					GameObject dia = GameObject.FindGameObjectWithTag("dicedialog");
 					if(hit.collider.gameObject==this.gameObject){
 						if(!buy){
-							dia.SendMessage("clearDice");
-							PlayerPrefs.SetInt("Dice"+levelID.ToString(),1);
-							dia.SendMessage("spawnAlldice");
+							dia.BroadcastMessage("singleDice",levelID);
 							// Every item under the same parent refreshes its number, since they
 							// share the dice dialog.
 							this.transform.parent.BroadcastMessage("updateNumber");
@@ -100,18 +98,18 @@ text.gameObject.SetActive(false);
 						// the touch is not reset.
 						if(hit.collider.name=="plus" && id<5){
 							if(!buy){
-								dia.SendMessage("despawndice");
+								dia.BroadcastMessage("despawndice");
 								PlayerPrefs.SetInt("Dice"+levelID.ToString(),id+1);
-								dia.SendMessage("spawnAlldice");
+								dia.BroadcastMessage("spawnAlldice");
 								updateNumber();
 							}
 							resetTouch();
 						}
 						if(hit.collider.name=="min" && id>0){
 							if(!buy){
-								dia.SendMessage("despawndice");
+								dia.BroadcastMessage("despawndice");
 								PlayerPrefs.SetInt("Dice"+levelID.ToString(),id-1);
-								dia.SendMessage("spawnAlldice");
+								dia.BroadcastMessage("spawnAlldice");
 								updateNumber();
 							}
 							resetTouch();

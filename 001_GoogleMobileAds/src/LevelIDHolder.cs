@@ -65,7 +65,7 @@ public class LevelIDHolder : MonoBehaviour {
 					if(hit.collider.gameObject==this.gameObject){
 								GameObject dice = GameObject.FindGameObjectWithTag("dicedialog");
 						if(!buy){
-							dice.SendMessage("setLevel",levelID);
+							dice.SendMessage("setWorld",levelID);
 						}else{
 							dice.SendMessage("openStore");
 						}

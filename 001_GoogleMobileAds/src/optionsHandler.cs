@@ -80,6 +80,13 @@ public class optionsHandler : MonoBehaviour {
     	tmp.spawnAlldice();
     }
     
+    /// <summary>
+    /// Flips between off and full volume through the slider, whose setVolume applies and saves it.
+    /// </summary>
+    public void toggleSound(){
+        volumeSlider.value = AudioListener.volume > 0.5f ? 0.0f : 1.0f;
+    }
+    
     public void openStore(){
     	GetComponent<AudioSource>().Play();
 		Application.OpenURL ("market://details?q=pname:com.Valrotia.RomanticDice/");

@@ -51,11 +51,19 @@ namespace UnityEngine
 
 		internal static GameObject Root(GameObject g) => g.transform.parent == null ? g : Root(g.transform.parent.gameObject);
 		internal static bool IsLive(GameObject g) => !g.destroyed && !Root(g).prefab && g.activeInHierarchy;
-		internal static IEnumerable<GameObject> Live() => all.Where(IsLive).ToList();
+		internal static int version;
+		static int liveVersion = -1;
+		static List<GameObject> live;
+		/// <summary>The live objects, counted anew only after objects are made, moved, shown, hidden or destroyed.</summary>
+		internal static IEnumerable<GameObject> Live()
+		{
+			if (liveVersion != version) { live = all.Where(IsLive).ToList(); liveVersion = version; }
+			return live;
+		}
 		static IEnumerable<MonoBehaviour> Behaviours() => Live().SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.enabled && b.awoken && !b.destroyed).ToList();
 
 		/// <summary>A builder marks its templates, which stay out of the scene until copied.</summary>
-		internal static GameObject Prefab(GameObject g) { g.prefab = true; return g; }
+		internal static GameObject Prefab(GameObject g) { g.prefab = true; version++; return g; }
 
 		internal static void Wake(GameObject g)
 		{
@@ -160,6 +168,7 @@ namespace UnityEngine
 				foreach (Component c in t.components) c.destroyed = true;
 				all.Remove(t);
 			}
+			version++;
 			g.transform.SetParentLocal(null);
 		}
 

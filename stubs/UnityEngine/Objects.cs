@@ -47,6 +47,7 @@ namespace UnityEngine
 			transform = types.Contains(typeof(RectTransform)) ? new RectTransform() : new Transform();
 			Attach(transform);
 			Host.all.Add(this);
+			Host.version++;
 			foreach (Type t in types)
 				if (!typeof(Transform).IsAssignableFrom(t)) AddComponent(t);
 		}
@@ -59,6 +60,7 @@ namespace UnityEngine
 		{
 			bool was = active;
 			active = value;
+			Host.version++;
 			if (value && !was) Host.Wake(this);
 		}
 
@@ -170,6 +172,7 @@ namespace UnityEngine
 		{
 			parentT?.children.Remove(this);
 			parentT = value;
+			Host.version++;
 			value?.children.Add(this);
 		}
 

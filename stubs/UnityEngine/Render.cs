@@ -26,6 +26,12 @@ namespace UnityEngine
 			Vector3 local = new Vector3((2 * v.x - 1) * h * aspect, (2 * v.y - 1) * h, v.z);
 			return transform.position + transform.rotation * local;
 		}
+		public Vector3 WorldToScreenPoint(Vector3 p)
+		{
+			Vector3 l = Quaternion.Inverse(transform.rotation) * (p - transform.position);
+			float h = orthographic ? orthographicSize : TanHalf * l.z;
+			return new Vector3((l.x / (h * aspect) + 1) / 2 * Screen.width, (l.y / h + 1) / 2 * Screen.height, l.z);
+		}
 		public Ray ScreenPointToRay(Vector3 p)
 		{
 			Vector3 v = ScreenToViewportPoint(p), start = ViewportToWorldPoint(new Vector3(v.x, v.y, nearClipPlane));
