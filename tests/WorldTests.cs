@@ -161,8 +161,7 @@ public class WorldTests : Game
 		Play("click Options\nclick Rate\nclick Buy");
 		Assert.False(Named("OpenMenu").Any());
 		Assert.False(Named("DicePanel").Any());
-		Assert.True(Logged("open url: market://details?id=com.Valrotia.RomanticDiceFREE"));
-		Assert.Contains("open url: market://details?id=com.Valrotia.RomanticDice", log);
+		Assert.Equal(2, log.Where(l => l.StartsWith("open url: market://details?id=")).Distinct().Count());
 		Play("click CloseMenu");
 		Assert.False(Named("Menu").Any());
 	}

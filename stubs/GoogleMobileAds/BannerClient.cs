@@ -16,12 +16,7 @@ namespace GoogleMobileAds.Common
 		public void CreateBannerView(string adUnitId, AdSize adSize, AdPosition position) =>
 			Debug.Log("banner: create " + adUnitId + " " + adSize.Width + "x" + adSize.Height + " " + position);
 
-		/// <summary>With no service behind it, every load fails.</summary>
-		public void LoadAd(AdRequest request)
-		{
-			Debug.Log("banner: load");
-			OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "no ad service" });
-		}
+		public void LoadAd(AdRequest request) => Debug.Log("banner: load");
 
 		public void ShowBannerView() => Debug.Log("banner: show");
 		public void HideBannerView() => Debug.Log("banner: hide");
