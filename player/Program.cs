@@ -65,9 +65,9 @@ public static class Program
 				default: Host.Log("unknown command: " + w[0]); break;
 			}
 		}
-		catch (Exception e) when (e is NullReferenceException || e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
+		catch (Exception e)
 		{
-			Host.Log("cannot " + line.Trim() + " (" + (e is NullReferenceException ? "no such control here" : "bad arguments") + ")");
+			Host.Log("cannot " + line.Trim() + " (" + (e is NullReferenceException ? "no such control here" : e.Message) + ")");
 		}
 	}
 

@@ -247,12 +247,11 @@ namespace UnityEngine
 		public static int height => 480;
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 	public enum KeyCode { None, Escape, Space, Menu }
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position, deltaPosition;
 		public TouchPhase phase;
 	}
@@ -284,13 +283,13 @@ namespace UnityEngine
 			for (int i = 0; i < Math.Max(fingers.Length, current.Length); i++)
 			{
 				bool was = i < current.Length && current[i].phase != TouchPhase.Ended, now = i < fingers.Length;
-				if (now && !was) next.Add(new Touch { fingerId = i, position = fingers[i], phase = TouchPhase.Began });
+				if (now && !was) next.Add(new Touch { position = fingers[i], phase = TouchPhase.Began });
 				else if (now)
 				{
 					Vector2 delta = fingers[i] - current[i].position;
-					next.Add(new Touch { fingerId = i, position = fingers[i], deltaPosition = delta, phase = delta.magnitude > 0 ? TouchPhase.Moved : TouchPhase.Stationary });
+					next.Add(new Touch { position = fingers[i], deltaPosition = delta, phase = delta.magnitude > 0 ? TouchPhase.Moved : TouchPhase.Stationary });
 				}
-				else if (was) next.Add(new Touch { fingerId = i, position = current[i].position, phase = TouchPhase.Ended });
+				else if (was) next.Add(new Touch { position = current[i].position, phase = TouchPhase.Ended });
 			}
 			current = next.ToArray();
 			down = mouseHeld && !wasHeld;

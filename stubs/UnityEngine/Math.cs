@@ -90,7 +90,6 @@ namespace UnityEngine
 		/// <summary>Turns about z first, then x, then y.</summary>
 		public static Quaternion Euler(float x, float y, float z) =>
 			AngleAxis(y, Vector3.up) * AngleAxis(x, new Vector3(1, 0, 0)) * AngleAxis(z, Vector3.forward);
-		public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
 
 		public Vector3 eulerAngles
 		{
@@ -185,7 +184,7 @@ namespace UnityEngine
 		public Vector3 origin;
 		Vector3 dir;
 		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; dir = direction.normalized; }
-		public Vector3 direction { get => dir; set => dir = value.normalized; }
+		public Vector3 direction => dir;
 		public Vector3 GetPoint(float d) => origin + dir * d;
 	}
 
@@ -195,7 +194,6 @@ namespace UnityEngine
 		public Vector3 point;
 		public float distance;
 		public Vector2 textureCoord;
-		public Transform transform => collider?.transform;
 	}
 
 	public struct Plane
@@ -211,8 +209,5 @@ namespace UnityEngine
 	{
 		public Vector3 center, extents;
 		public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
-		public Vector3 size => extents * 2;
-		public Vector3 min => center - extents;
-		public Vector3 max => center + extents;
 	}
 }

@@ -40,7 +40,6 @@ namespace UnityEngine
 		public Transform transform { get; private set; }
 		public GameObject gameObject => this;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] types)
 		{
 			this.name = name;
@@ -105,7 +104,6 @@ namespace UnityEngine
 		public GameObject gameObject => go;
 		public Transform transform => go.transform;
 		public override string name { get => go.name; set => go.name = value; }
-		public string tag => go.tag;
 		public T GetComponent<T>() => go.GetComponent<T>();
 		public Component GetComponent(Type t) => go.GetComponent(t);
 		public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
@@ -134,7 +132,6 @@ namespace UnityEngine
 		public void Invoke(string method, float time) => Host.invokes.Add(new Host.Invocation { owner = this, method = method, due = Time.time + time, repeat = -1 });
 		public void InvokeRepeating(string method, float time, float repeat) => Host.invokes.Add(new Host.Invocation { owner = this, method = method, due = Time.time + time, repeat = repeat });
 		public void CancelInvoke(string method) => Host.invokes.RemoveAll(i => i.owner == this && i.method == method);
-		public void CancelInvoke() => Host.invokes.RemoveAll(i => i.owner == this);
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			Host.Routine r = new Host.Routine { owner = this, body = routine };
@@ -188,7 +185,7 @@ namespace UnityEngine
 			get => parentT == null ? localRotation : parentT.rotation * localRotation;
 			set => localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value;
 		}
-		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+		public Vector3 eulerAngles => rotation.eulerAngles;
 		public Vector3 lossyScale => parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale);
 		public Vector3 forward => rotation * Vector3.forward;
 

@@ -87,27 +87,25 @@ namespace UnityEngine
 	{
 		public Vector3 relativeVelocity;
 		public Collider collider;
-		public GameObject gameObject => collider.gameObject;
 	}
 
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity;
 		public bool useGravity = true, freezeRotation;
-		public float mass = 1;
 		[NonSerialized] internal bool sleeping;
 		[NonSerialized] internal HashSet<Collider> contacts = new HashSet<Collider>();
 
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
 		{
-			velocity += force / mass * (mode == ForceMode.Impulse ? 1 : Time.deltaTime);
+			velocity += force * (mode == ForceMode.Impulse ? 1 : Time.deltaTime);
 			sleeping = false;
 		}
 
 		/// <summary>Spin is capped at 7 radians a second.</summary>
 		public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force)
 		{
-			angularVelocity += torque / mass * (mode == ForceMode.Impulse ? 1 : Time.deltaTime);
+			angularVelocity += torque * (mode == ForceMode.Impulse ? 1 : Time.deltaTime);
 			if (angularVelocity.magnitude > 7) angularVelocity = angularVelocity.normalized * 7;
 			sleeping = false;
 		}
