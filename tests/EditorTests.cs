@@ -22,6 +22,16 @@ public class EditorTests : Game
 		return ((Texture2D)Die.mainTexture).GetPixel((int)(hit.textureCoord.x * 1024), (int)(hit.textureCoord.y * 1024)).grayscale;
 	}
 
+	/// <summary>Presses a colour button, then clicks the palette at the given point of its quad.</summary>
+	colorPicker Pick(int button, float x, float y)
+	{
+		Play("click Color " + button);
+		colorPicker picker = paint.picker;
+		Vector3 at = picker.cam.WorldToScreenPoint(picker.transform.TransformPoint(new Vector3(x, y, 0)));
+		Play($"mouse {at.x} {at.y} down\nrun 1\nmouse {at.x} {at.y} up\nrun 2");
+		return picker;
+	}
+
 	void Stroke(int x, int y, int dx) => Play($"mouse {x} {y} down\nrun 1\nmouse {x + dx} {y}\nrun 1\nmouse {x + dx} {y} up\nrun 1");
 
 	[Fact]
@@ -56,10 +66,7 @@ public class EditorTests : Game
 	[Fact]
 	public void AColourButtonThenAClickOnThePaletteSetsThatColour()
 	{
-		Play("click Color 2");
-		colorPicker picker = Host.Live().Select(g => g.GetComponent<colorPicker>()).Single(p => p != null);
-		Vector3 red = picker.cam.WorldToScreenPoint(picker.transform.TransformPoint(new Vector3(-0.25f, -0.25f, 0)));
-		Play($"mouse {red.x} {red.y} down\nrun 1\nmouse {red.x} {red.y} up\nrun 2");
+		colorPicker picker = Pick(2, -0.25f, -0.25f);
 		Assert.Equal(new Color(1, 0, 0), picker.color2);
 		Assert.Equal(new Color(1, 0, 0), One<Image>("c2").color);
 		Assert.Equal(new Color(1, 0, 0), Die.GetColor("_Color2"));
@@ -72,11 +79,11 @@ public class EditorTests : Game
 	{
 		Play("click Dice\nclick Die 3\nclick Brush");
 		Stroke(400, 240, 0);
-		paint.picker.color1 = new Color(0, 1, 0);
-		Play("run 1\nclick Menu\nclick OpenSave\ntype Name my die.1\nclick Save");
+		Pick(1, 0.25f, -0.25f);
+		Play("click Menu\nclick OpenSave\ntype Name my die.1\nclick Save");
 		Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "dice_mydie1")));
 		Play("click Menu\nclick Clear\nclick Die 5\nrun 1");
-		paint.picker.color1 = Color.blue;
+		Pick(1, -0.25f, 0.25f);
 		Assert.Equal(0.5f, HeightUnder(400, 240), 2);
 		Play("run 1\nclick Menu\nclick Load\nrun 1\nclick CloseLoad\nclick Menu\nclick Load\nrun 1");
 		Assert.Equal(new[] { "mydie1" }, Named("Content").Single().transform.Cast<Transform>().Select(t => t.GetComponentInChildren<Text>().text));

@@ -24,9 +24,11 @@ public abstract class Game : IDisposable
 		Input.fingers = new Vector2[0];
 		Input.mouseHeld = false;
 		Input.acceleration = Vector3.zero;
+		Input.mousePosition = Vector3.zero;
 		Input.Apply();
 		Input.Apply();
 		AudioListener.volume = 1;
+		Time.time = 0;
 		UnityEngine.Random.InitState(7);
 		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "dice-tests-" + Guid.NewGuid());
 		Host.Log = log.Add;

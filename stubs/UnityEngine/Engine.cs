@@ -38,6 +38,7 @@ namespace UnityEngine
 		{
 			int index = scene is int i ? i : scenes.First(s => s.Value.name == (string)scene || s.Key.ToString() == (string)scene).Key;
 			Log("scene: load " + index + " " + scenes[index].name);
+			pendingScene = null;
 			foreach (GameObject g in all.ToList())
 				if (!Root(g).persistent) Kill(g);
 			destroyQueue.Clear();
