@@ -98,8 +98,6 @@ public static class Scenes
 		return b;
 	}
 
-	static T Template<T>(Func<GameObject> make) where T : Component => Host.Prefab(make()).GetComponent<T>();
-
 	/// <summary>
 	/// A world: the table and its camera, flowers, the dice dialog with the uGUI menu, the old 3D
 	/// menus under their own camera, and the banner.
@@ -217,8 +215,9 @@ public static class Scenes
 		Button("Store", opts, new Vector2(100, -50), options.openStore);
 
 		OldMenus();
-		Obj("ADS").tag = "ADS";
-		GameObject.FindGameObjectWithTag("ADS").AddComponent<ADS>().adUnitId = "banner-unit-placeholder";
+		GameObject ads = Obj("ADS");
+		ads.tag = "ADS";
+		ads.AddComponent<ADS>().adUnitId = "banner-unit-placeholder";
 	}
 
 	static GameObject Die(string name, string texture)

@@ -69,9 +69,7 @@ public class DiceDialogTests : Game
 	public void AWorldTappedInTheLevelStripIsSavedAndOpenedThroughSceneZero()
 	{
 		Play("load 5\nrun 5");
-		Vector3 label = OnGui(Named("LevelLabel").Single().transform.position);
-		Tap(label.x, label.y);
-		Play("run 100");
+		OpenLevelStrip();
 		Tap(400, 312);
 		Assert.True(Logged("banner: destroy"));
 		Assert.Equal(1, PlayerPrefs.GetInt("level"));

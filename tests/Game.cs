@@ -45,6 +45,14 @@ public abstract class Game : IDisposable
 	/// <summary>A short tap: down for two frames, lifted, then three frames for the release to act.</summary>
 	protected void Tap(float x, float y) => Play($"touch {x} {y}\nrun 2\nrelease\nrun 3");
 
+	/// <summary>Taps the level strip's label and lets the strip slide in.</summary>
+	protected void OpenLevelStrip()
+	{
+		Vector3 label = OnGui(Named("LevelLabel").Single().transform.position);
+		Tap(label.x, label.y);
+		Play("run 100");
+	}
+
 	protected static GameObject[] Named(string name) => Host.Live().Where(g => g.name == name).ToArray();
 	protected static T One<T>(string name) where T : Component => Named(name).Single().GetComponent<T>();
 	protected static GameObject[] Dice() => GameObject.FindGameObjectsWithTag("Dice");

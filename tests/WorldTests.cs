@@ -91,9 +91,8 @@ public class WorldTests : Game
 	{
 		Play("load 5\nrun 5\nclick OpenMenu\nclick Worlds\nclick World 2\nrun 2");
 		Assert.True(Logged("open url: market://details?q=pname"));
-		Vector3 label = OnGui(Named("LevelLabel").Single().transform.position);
-		Tap(label.x, label.y);
-		Play("run 100\ntouch 400 460");
+		OpenLevelStrip();
+		Play("touch 400 460");
 		for (int y = 440; y >= 180; y -= 20) Play($"move 400 {y}\nrun 1");
 		Play("run 10\nrelease\nrun 150");
 		Assert.Equal("buy world 2", Host.Live().Single(g => g.GetComponent<LevelIDHolder>()?.buy == true).GetComponent<Renderer>().material.mainTexture.name);
@@ -106,9 +105,7 @@ public class WorldTests : Game
 	public void AQualityButtonSetsQualityEffectsAndTheDiceModel()
 	{
 		Play("load 5\nrun 5");
-		Vector3 label = OnGui(Named("LevelLabel").Single().transform.position);
-		Tap(label.x, label.y);
-		Play("run 100");
+		OpenLevelStrip();
 		QualityIDHolder[] buttons = Host.Live().Select(g => g.GetComponent<QualityIDHolder>()).Where(q => q != null).ToArray();
 		Vector3 at = OnGui(buttons[3].transform.position);
 		Tap(at.x, at.y);

@@ -69,7 +69,7 @@ namespace UnityEngine
 		internal static void Wake(GameObject g)
 		{
 			if (!IsLive(g)) return;
-			foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().ToList())
+			foreach (MonoBehaviour b in g.GetComponents<MonoBehaviour>())
 				if (!b.awoken && !b.destroyed) { b.awoken = true; Call(b, "Awake", null); }
 			foreach (Transform child in g.transform) Wake(child.gameObject);
 		}
@@ -105,7 +105,7 @@ namespace UnityEngine
 			bool received = false;
 			foreach (GameObject t in broadcast ? Tree(g) : new[] { g })
 				if (IsLive(t))
-					foreach (MonoBehaviour b in t.components.OfType<MonoBehaviour>().ToList())
+					foreach (MonoBehaviour b in t.GetComponents<MonoBehaviour>())
 						received |= Call(b, name, value, value != null);
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + name + " has no receiver!");
