@@ -44,10 +44,15 @@ public class EditorTests : Game
 		Play("mouse 400 240 up\nrun 1");
 		Assert.Equal(0, HeightUnder(400, 240), 2);
 		Assert.NotSame(bump, Die.GetTexture("_BumpMap"));
+		Assert.True(bump == null);
 		Assert.Equal("dice", Die.shader.name);
 		Play("click Remove");
 		Stroke(400, 240, 0);
 		Assert.Equal(1, HeightUnder(400, 240), 2);
+		bump = Die.GetTexture("_BumpMap");
+		Play("mouse 400 240 down\nrun 1\nmouse 20 20\nrun 1\nmouse 20 20 up\nrun 1");
+		Assert.Equal("dice", Die.shader.name);
+		Assert.NotSame(bump, Die.GetTexture("_BumpMap"));
 	}
 
 	[Fact]
@@ -72,6 +77,8 @@ public class EditorTests : Game
 		Assert.Equal(new Color(1, 0, 0), Die.GetColor("_Color2"));
 		Assert.False(picker.cam.enabled);
 		Assert.Equal(Color.blue, picker.color1);
+		Play("click Color 1\nmouse 400 240 down\nrun 1\nmouse 20 20\nrun 1\nmouse 20 20 up\nrun 1");
+		Assert.False(picker.cam.enabled);
 	}
 
 	[Fact]

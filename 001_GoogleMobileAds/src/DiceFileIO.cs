@@ -42,7 +42,7 @@ public class DiceFileIO {
 			name = name.Replace("_","");
 			name = name.Replace(" ","");
 			
-			FileStream file = System.IO.File.Create(addPath("dice_"+name)); // 저장
+			using FileStream file = System.IO.File.Create(addPath("dice_"+name)); // 저장
 			file.Write(compresseddata, 0, compresseddata.Length);
 			file.Flush();	
 			file.Close();
@@ -69,8 +69,8 @@ public class DiceFileIO {
 		buffer = new byte[file.Length]; 
 		int bytesRead = file.Read(buffer, 0, ((int)file.Length)); //해당 파일 읽기 
 
-		buffer2 = CLZF2.Decompress(buffer);							//압축해제
 		file.Close();
+		buffer2 = CLZF2.Decompress(buffer);							//압축해제
 		
 		System.IO.MemoryStream memoryStream = new MemoryStream(buffer2); //메모리 스트림
 		System.IO.BinaryReader br = new BinaryReader(memoryStream);

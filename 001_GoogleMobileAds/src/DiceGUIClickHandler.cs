@@ -11,6 +11,7 @@ public GameObject bla;
 
 
 private bool touched = false;
+	private bool lastTouchDown = false;
 	private Vector3 initTouch= Vector3.zero;
 	private Vector3 endTouch= Vector3.zero;
 
@@ -44,7 +45,7 @@ text.gameObject.SetActive(false);
 		
 		
 		if(!touched){
-			if(Input.touchCount>0){
+			if(Input.touchCount>0 && !lastTouchDown){
 				initTouch = Input.GetTouch(0).position;
 				int layerMask = 1<<5;
 				RaycastHit hit;
@@ -66,6 +67,7 @@ text.gameObject.SetActive(false);
 		}
 		
 		
+		lastTouchDown=Input.touchCount>0;
 		if(Input.touchCount>0 && touched){
 			endTouch= Input.GetTouch(0).position;
 		}

@@ -14,6 +14,7 @@ public class LevelIDHolder : MonoBehaviour {
 	Camera cam;
 	
 	private bool touched = false;
+	private bool lastTouchDown = false;
 	private Vector3 initTouch= Vector3.zero;
 	private Vector3 endTouch= Vector3.zero;
 	
@@ -36,7 +37,7 @@ public class LevelIDHolder : MonoBehaviour {
 		// The touch is only claimed when it starts on this object, so drags that begin elsewhere
 		// are ignored.
 		if(!touched){
-			if(Input.touchCount>0){
+			if(Input.touchCount>0 && !lastTouchDown){
 				initTouch = Input.GetTouch(0).position;
 				int layerMask = 1<<5;
 				RaycastHit hit;
@@ -49,6 +50,7 @@ public class LevelIDHolder : MonoBehaviour {
 		}
 		
 		
+		lastTouchDown=Input.touchCount>0;
 		if(Input.touchCount>0 && touched){
 			endTouch= Input.GetTouch(0).position;
 		}

@@ -230,6 +230,7 @@ public class QualityIDHolder : MonoBehaviour{
 	public int qID;
 	private Camera cam;
 	private bool touched = false;
+	private bool lastTouchDown = false;
 	public bool ones = true;
 	private Vector3 initTouch = Vector3.zero;
 	private Vector3 endTouch = Vector3.zero;
@@ -248,7 +249,7 @@ public class QualityIDHolder : MonoBehaviour{
 		}
 		
 		if (!touched){
-			if (Input.touchCount > 0){
+			if (Input.touchCount > 0 && !lastTouchDown){
 				ones = true;
 				initTouch = Input.GetTouch(0).position;
 				int layerMask = 1 << 5;
@@ -262,6 +263,7 @@ public class QualityIDHolder : MonoBehaviour{
 			}
 		}
 		
+		lastTouchDown = Input.touchCount > 0;
 		if (Input.touchCount > 0 && touched){
 			endTouch = Input.GetTouch(0).position;
 		}

@@ -56,9 +56,11 @@ public class PaintTexture:MonoBehaviour
 
 		// Switching dice discards the painted relief, since the old texture's coordinates would
 		// not fit the new mesh.
+		Destroy (canvas);
 		canvas = new Texture2D (1024, 1024, TextureFormat.RGB24, false);
 		material.mainTexture = canvas;
 		canvas.Apply ();
+		Destroy (material.GetTexture ("_BumpMap"));
 		material.SetTexture ("_BumpMap", NormalMap (canvas, 0.5f));
 	}
 
@@ -86,8 +88,10 @@ public class PaintTexture:MonoBehaviour
 
 	public void clearAll ()
 	{
+		Destroy (canvas);
 		canvas = new Texture2D (1024, 1024, TextureFormat.RGB24, false);
 		material.mainTexture = canvas;
+		Destroy (material.GetTexture ("_BumpMap"));
 		material.SetTexture ("_BumpMap", NormalMap (canvas, 0.5f));
 	}
 
@@ -163,14 +167,15 @@ public class PaintTexture:MonoBehaviour
 				}
 				canvas.Apply ();
 			}
+		}
 
-			if (Input.GetMouseButtonUp (0) && !moveMode) {
+		if (Input.GetMouseButtonUp (0) && !moveMode && material.shader == diceDrawing) {
 
-				// The normal map is rebuilt only on release, since it walks every pixel and would
-				// be too slow per frame.
-				material.SetTexture ("_BumpMap", NormalMap (canvas, 0.7f));
-				material.shader = dice;
-			}
+			// The normal map is rebuilt only when a stroke is released, since it walks every pixel
+			// and would be too slow per frame; the release counts wherever the pointer is.
+			Destroy (material.GetTexture ("_BumpMap"));
+			material.SetTexture ("_BumpMap", NormalMap (canvas, 0.7f));
+			material.shader = dice;
 		}
 	}
 
@@ -208,6 +213,7 @@ public class PaintTexture:MonoBehaviour
 
 	public void setHMap (byte[,] hMap)
 	{
+		Destroy (canvas);
 		canvas = new Texture2D (1024, 1024, TextureFormat.RGB24, false);
 		for (int i = 0; i < canvas.height; i++) {
 			for (int j = 0; j < canvas.width; j++) {
@@ -218,6 +224,7 @@ public class PaintTexture:MonoBehaviour
 		}
 		canvas.Apply ();
 		material.SetTexture ("_MainTex", canvas);
+		Destroy (material.GetTexture ("_BumpMap"));
 		material.SetTexture ("_BumpMap", NormalMap (canvas, 0.5f));
 	}
 

@@ -72,6 +72,7 @@ public class SettingSelect : MonoBehaviour {
 	
 	private void closeSelector(){
 		open = false;
+		menuOpen = false;
 		bg2.gameObject.SetActive(true);
 		bg.gameObject.SetActive(true);
 		// While closed, the offset of -1 parks the panel below the view. bg and bg2 are hidden
@@ -94,6 +95,7 @@ public class guiCloseButton : MonoBehaviour {
 	public GameObject toClose;
 	private Camera cam;
 	private bool touched = false;
+	private bool lastTouchDown = false;
 	private Vector3 initTouch = Vector3.zero;
 	private Vector3 endTouch = Vector3.zero;
 	
@@ -112,7 +114,7 @@ public class guiCloseButton : MonoBehaviour {
 	
 	void FixedUpdate(){
 		if (!touched){
-			if (Input.touchCount > 0){
+			if (Input.touchCount > 0 && !lastTouchDown){
 				initTouch = Input.GetTouch(0).position;
 				int layerMask = 1 << 5;
 				RaycastHit hit;
@@ -125,6 +127,7 @@ public class guiCloseButton : MonoBehaviour {
 			}
 		}
 		
+		lastTouchDown = Input.touchCount > 0;
 		if (Input.touchCount > 0 && touched){
 			endTouch = Input.GetTouch(0).position;
 		}
@@ -156,6 +159,7 @@ public class guiSoundButton : MonoBehaviour {
 	public Texture soundOffTexture;
 	
 	private bool touched = false;
+	private bool lastTouchDown = false;
 	private Vector3 initTouch = Vector3.zero;
 	private Vector3 endTouch = Vector3.zero;
 	
@@ -178,7 +182,7 @@ public class guiSoundButton : MonoBehaviour {
 		}
 		
 		if (!touched){
-			if (Input.touchCount > 0){
+			if (Input.touchCount > 0 && !lastTouchDown){
 				initTouch = Input.GetTouch(0).position;
 				int layerMask = 1 << 5;
 				RaycastHit hit;
@@ -191,6 +195,7 @@ public class guiSoundButton : MonoBehaviour {
 			}
 		}
 		
+		lastTouchDown = Input.touchCount > 0;
 		if (Input.touchCount > 0 && touched){
 			endTouch = Input.GetTouch(0).position;
 		}

@@ -13,6 +13,7 @@ public class colorPicker : MonoBehaviour
 
 	public Camera cam;
 	private bool ready=false;
+	private bool pressed=false;
 
 	private int colorID=1;
 
@@ -36,6 +37,7 @@ public class colorPicker : MonoBehaviour
 	public void hide(){
 		cam.enabled = false;
 		ready = false;
+		pressed = false;
 	}
 	void Update(){
 
@@ -45,7 +47,7 @@ public class colorPicker : MonoBehaviour
 			Ray ray = cam.ScreenPointToRay (Input.mousePosition);
 			if (Physics.Raycast (ray, out hit)) {
 				// Sampling continues while the button is held, so dragging previews colours;
-				// release closes the picker.
+				// release, wherever the pointer is, closes the picker.
 				if (Input.GetMouseButton (0) && hit.collider.gameObject == this.gameObject) {
 
 					Vector2 hitpos = hit.textureCoord;
@@ -59,9 +61,13 @@ public class colorPicker : MonoBehaviour
 						color2 = canvas.GetPixel ((int)hitpos.x, (int)hitpos.y);
 					}
 				}
-				if(Input.GetMouseButtonUp(0)){
-					hide();
-				}
+			}
+			// Only a press made while picking counts, not the one on the colour button.
+			if(Input.GetMouseButtonDown(0)){
+				pressed = true;
+			}
+			if(Input.GetMouseButtonUp(0) && pressed){
+				hide();
 			}
 		}
 	}

@@ -92,11 +92,11 @@ public class stemscript : MonoBehaviour
 				direction.y = Random.Range(-20, 20);
 				((stemscript)val.GetComponent(typeof(stemscript))).direction = direction;
 				val.transform.localScale = scalePower;
+				val.transform.localPosition = new Vector3(0f, 0f, 0f);
 				val2 = new Vector3(0f, 0f, 2f);
 				val2.Scale(val.transform.lossyScale);
 				val.transform.Translate(val2);
 				val.transform.Rotate(direction.x, direction.y, 0f);
-				val.transform.localPosition = new Vector3(0f, 0f, 0f);
 			}
 		}
 	}

@@ -146,6 +146,7 @@ namespace UnityEngine
 			{
 				if (o is GameObject g) Kill(g);
 				else if (o is Component c) { c.go.components.Remove(c); c.destroyed = true; }
+				else o.destroyed = true;
 			}
 			destroyQueue.Clear();
 			Time.time += Time.deltaTime;
