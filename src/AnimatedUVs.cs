@@ -24,9 +24,9 @@ public class AnimatedUVs : MonoBehaviour
 		// The offset keeps advancing while hidden, so scrolling resumes in step. materialIndex
 		// must be within the renderer's material count.
 		uvOffset += uvAnimationRate * Time.deltaTime;
-		if (((Component)this).GetComponent<Renderer>().enabled)
+		if (GetComponent<Renderer>().enabled)
 		{
-			((Component)this).GetComponent<Renderer>().materials[materialIndex].SetTextureOffset(textureName, uvOffset);
+			GetComponent<Renderer>().materials[materialIndex].SetTextureOffset(textureName, uvOffset);
 		}
 	}
 

@@ -83,7 +83,7 @@ public class DiceEditorUI : MonoBehaviour
 		List<System.IO.FileInfo> diceList = DiceFileIO.getList ();
 		int i = 0;
 		foreach (System.IO.FileInfo info in diceList) { 
-			GameObject thisButton = (GameObject)Instantiate (loadMenuButton);
+			GameObject thisButton = Instantiate (loadMenuButton);
 			Text label = thisButton.GetComponentInChildren<Text> ();
 			RectTransform rect = (RectTransform)thisButton.transform;
 			Button button = thisButton.GetComponent <Button> ();

@@ -33,9 +33,9 @@ public class DiceFactory : MonoBehaviour {
 		numDice ++;
 		// Quality level 1 or lower uses the low-detail prefab.
 		if(PlayerPrefs.GetInt("q", 1)<=1)
-			return Instantiate(xdicelow, GameObject.FindGameObjectWithTag("Respawn").transform.position, Quaternion.identity) as GameObject;
+			return Instantiate(xdicelow, GameObject.FindGameObjectWithTag("Respawn").transform.position, Quaternion.identity);
 		else
-			return Instantiate(xdice, GameObject.FindGameObjectWithTag("Respawn").transform.position, Quaternion.identity) as GameObject;
+			return Instantiate(xdice, GameObject.FindGameObjectWithTag("Respawn").transform.position, Quaternion.identity);
 	}
 
 	public void spawnAlldice(){

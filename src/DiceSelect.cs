@@ -39,7 +39,7 @@ private bool isFreeVersion = true;
 		// 5 meaning free.
 		isFreeVersion = (dice.transform.position.x>5);
 		foreach (Texture t in textures) {
-			GameObject bla = Instantiate(selector)as GameObject;
+			GameObject bla = Instantiate(selector);
 			bla.transform.parent = this.transform;
 			if(isFreeVersion && fullVersion[i]){
 				bla.GetComponent<Renderer>().material.mainTexture = buytextures[i];

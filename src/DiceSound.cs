@@ -38,24 +38,24 @@ public class DiceSound : MonoBehaviour
 			int num = Random.Range(0, 3);
 			if (num == 0)
 			{
-				((Component)this).GetComponent<AudioSource>().clip = hit1;
+				GetComponent<AudioSource>().clip = hit1;
 			}
 			else if (num == 1)
 			{
-				((Component)this).GetComponent<AudioSource>().clip = hit2;
+				GetComponent<AudioSource>().clip = hit2;
 			}
 			else if (num == 2)
 			{
-				((Component)this).GetComponent<AudioSource>().clip = hit3;
+				GetComponent<AudioSource>().clip = hit3;
 			}
 			else
 			{
-				((Component)this).GetComponent<AudioSource>().clip = hit1;
+				GetComponent<AudioSource>().clip = hit1;
 			}
 			// Volume rises from 0 at speed 0.25 to 1 at speed 1.0, and faster hits stay at 1.
 			float volume = Mathf.InverseLerp(impactSoundThreshold, impactSoundThreshold * 4f, collision.relativeVelocity.magnitude);
-			((Component)this).GetComponent<AudioSource>().volume = volume;
-			((Component)this).GetComponent<AudioSource>().Play();
+			GetComponent<AudioSource>().volume = volume;
+			GetComponent<AudioSource>().Play();
 			lastTime = (int)Time.time;
 		}
 	}

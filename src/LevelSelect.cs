@@ -42,7 +42,7 @@ public class LevelSelect : MonoBehaviour {
 		// must be at least as long as textures. Entries sit 0.5 viewport units apart going upward.
 		int i = 0;
 		foreach(Texture t in textures){
-			GameObject tmp = (GameObject) Instantiate(selector);
+			GameObject tmp = Instantiate(selector);
 			tmp.transform.parent = transform;
 			tmp.GetComponent<GUIElement>().setPos(0.5f,0.65f+(i*0.5f),0.9f);
 			tmp.GetComponent<LevelIDHolder>().textmesh.text = names[i];
@@ -62,7 +62,7 @@ public class LevelSelect : MonoBehaviour {
 		// qualityID must be at least as long as quality. Buttons are spaced 0.2 apart from 0.2, so
 		// four fill 0.2 to 0.8.
 		foreach(Texture t in quality){
-			GameObject tmp = (GameObject) Instantiate(qselector);
+			GameObject tmp = Instantiate(qselector);
 			tmp.transform.parent = transform;
 			tmp.GetComponent<Renderer>().material.mainTexture = t;
 			tmp.GetComponent<GUIElement>().setPos(0.2f+(i*0.2f),0.25f,1f);
@@ -276,7 +276,7 @@ public class QualityIDHolder : MonoBehaviour{
 				if (ones && Physics.Raycast(cam.ScreenToWorldPoint(endTouch), Vector3.forward, out hit, 100.0f, layerMask))
 				{
 					if (hit.collider.gameObject == gameObject){
-						GameObject gd = GameObject.FindGameObjectWithTag("dicedialog") as GameObject;
+						GameObject gd = GameObject.FindGameObjectWithTag("dicedialog");
 						gd.SendMessage("setQuality",qID);
 						ones = false;
 					}

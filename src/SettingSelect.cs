@@ -208,7 +208,7 @@ public class guiSoundButton : MonoBehaviour {
 				if (Physics.Raycast(cam.ScreenToWorldPoint(endTouch), Vector3.forward, out hit, 100.0f, layerMask))
 				{
 					if (hit.collider.gameObject == gameObject){
-						GameObject gd = GameObject.FindGameObjectWithTag("dicedialog") as GameObject;	
+						GameObject gd = GameObject.FindGameObjectWithTag("dicedialog");	
 						gd.SendMessage("toggleSound");
 						resetTouch();
 					}

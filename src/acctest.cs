@@ -21,7 +21,7 @@ public class acctest : MonoBehaviour
 		Vector3 vector = acceleration - zeroAc;
 		// Remaps device axes into the look direction.
 		Vector3 vector2 = new Vector3(vector.y, 0f - vector.z, 0f - vector.x);
-		((Component)this).gameObject.transform.rotation = Quaternion.LookRotation(vector2);
+		gameObject.transform.rotation = Quaternion.LookRotation(vector2);
 	}
 
 	public virtual void Main()

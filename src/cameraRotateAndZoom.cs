@@ -42,20 +42,20 @@ public class cameraRotateAndZoom : MonoBehaviour
 
 	public virtual void Start()
 	{
-		initrotxa = ((Component)cameraPointA).transform.localRotation.eulerAngles.x;
-		initrotya = ((Component)cameraPointA).transform.localRotation.eulerAngles.y;
-		initrotxb = ((Component)cameraPointB).transform.localRotation.eulerAngles.x;
-		initrotyb = ((Component)cameraPointB).transform.localRotation.eulerAngles.y;
+		initrotxa = cameraPointA.transform.localRotation.eulerAngles.x;
+		initrotya = cameraPointA.transform.localRotation.eulerAngles.y;
+		initrotxb = cameraPointB.transform.localRotation.eulerAngles.x;
+		initrotyb = cameraPointB.transform.localRotation.eulerAngles.y;
 	}
 
 	public virtual void FixedUpdate()
 	{
 		// In FixedUpdate, Time.deltaTime is the fixed step. The camera eases toward the blend of A
 		// and B.
-		Vector3 position = Vector3.Lerp(((Component)cameraPointA).transform.position, ((Component)cameraPointB).transform.position, mixCamPoint);
-		Quaternion rotation = Quaternion.Slerp(((Component)cameraPointA).transform.rotation, ((Component)cameraPointB).transform.rotation, mixCamPoint);
-		((Component)cam).transform.rotation = Quaternion.Slerp(((Component)cam).transform.rotation, rotation, Time.deltaTime * 2f);
-		((Component)cam).transform.position = Vector3.Slerp(((Component)cam).transform.position, position, Time.deltaTime * 2f);
+		Vector3 position = Vector3.Lerp(cameraPointA.transform.position, cameraPointB.transform.position, mixCamPoint);
+		Quaternion rotation = Quaternion.Slerp(cameraPointA.transform.rotation, cameraPointB.transform.rotation, mixCamPoint);
+		cam.transform.rotation = Quaternion.Slerp(cam.transform.rotation, rotation, Time.deltaTime * 2f);
+		cam.transform.position = Vector3.Slerp(cam.transform.position, position, Time.deltaTime * 2f);
 		if (Input.touchCount == 1)
 		{
 			// A vertical drag of 400 pixels sweeps the whole blend, and the same drag also tilts
@@ -123,8 +123,8 @@ public class cameraRotateAndZoom : MonoBehaviour
 		{
 			roty = (0f - rothoek) * num4;
 		}
-		((Component)cameraPointA).transform.localRotation = Quaternion.Euler(initrotxa + roty, 0f, 0f) * Quaternion.Euler(0f, initrotya - rotx, 0f);
-		((Component)cameraPointB).transform.localRotation = Quaternion.Euler(initrotxb + roty, 0f, 0f) * Quaternion.Euler(0f, initrotyb - rotx, 0f);
+		cameraPointA.transform.localRotation = Quaternion.Euler(initrotxa + roty, 0f, 0f) * Quaternion.Euler(0f, initrotya - rotx, 0f);
+		cameraPointB.transform.localRotation = Quaternion.Euler(initrotxb + roty, 0f, 0f) * Quaternion.Euler(0f, initrotyb - rotx, 0f);
 	}
 
 	public virtual void Main()

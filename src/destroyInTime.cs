@@ -13,7 +13,7 @@ public class destroyInTime : MonoBehaviour
 
 	public virtual void Start()
 	{
-		((MonoBehaviour)this).Invoke("destroyAll", delay);
+		Invoke("destroyAll", delay);
 	}
 
 	/// <summary>
@@ -21,8 +21,8 @@ public class destroyInTime : MonoBehaviour
 	/// </summary>
 	public virtual void destroyAll()
 	{
-		((Component)this).BroadcastMessage("onDeath", SendMessageOptions.DontRequireReceiver);
-		Destroy(((Component)this).gameObject);
+		BroadcastMessage("onDeath", SendMessageOptions.DontRequireReceiver);
+		Destroy(gameObject);
 	}
 
 	public virtual void Main()

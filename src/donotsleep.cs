@@ -9,9 +9,9 @@ public class donotsleep : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		if (((Component)this).GetComponent<Rigidbody>().IsSleeping())
+		if (GetComponent<Rigidbody>().IsSleeping())
 		{
-			((Component)this).GetComponent<Rigidbody>().WakeUp();
+			GetComponent<Rigidbody>().WakeUp();
 		}
 	}
 

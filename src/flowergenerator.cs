@@ -13,13 +13,13 @@ public class flowergenerator : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		((MonoBehaviour)this).InvokeRepeating("timed", 4f, 4f);
+		InvokeRepeating("timed", 4f, 4f);
 	}
 
 	public virtual void timed()
 	{
-		GameObject val = (GameObject)Object.Instantiate(flowerroot, ((Component)this).transform.position + new Vector3(Random.Range(-1f, 1f), 0f, Random.Range(-1f, 1f)), Quaternion.identity);
-		val.transform.parent = ((Component)this).transform;
+		GameObject val = Object.Instantiate(flowerroot, transform.position + new Vector3(Random.Range(-1f, 1f), 0f, Random.Range(-1f, 1f)), Quaternion.identity);
+		val.transform.parent = transform;
 		// Reset after parenting so each flower matches this object's orientation.
 		val.transform.localRotation = Quaternion.identity;
 	}

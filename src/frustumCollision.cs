@@ -19,14 +19,14 @@ public class frustumCollision : MonoBehaviour
 	public virtual void Awake()
 	{
 		float num = 1.73205f;
-		float aspect = ((Component)this).GetComponent<Camera>().aspect;
+		float aspect = GetComponent<Camera>().aspect;
 		float num2 = 1f;
 		float num3 = Mathf.Atan(aspect / num) * 57.2958f;
 		float num4 = Mathf.Atan(num2 / num) * 57.2958f;
-		((Component)col1).transform.localRotation = Quaternion.Euler(0f - num4, 0f, 0f);
-		((Component)col2).transform.localRotation = Quaternion.Euler(num4, 0f, 0f);
-		((Component)col3).transform.localRotation = Quaternion.Euler(0f, num3, 0f);
-		((Component)col4).transform.localRotation = Quaternion.Euler(0f, 0f - num3, 0f);
+		col1.transform.localRotation = Quaternion.Euler(0f - num4, 0f, 0f);
+		col2.transform.localRotation = Quaternion.Euler(num4, 0f, 0f);
+		col3.transform.localRotation = Quaternion.Euler(0f, num3, 0f);
+		col4.transform.localRotation = Quaternion.Euler(0f, 0f - num3, 0f);
 	}
 
 	public virtual void Main()

@@ -49,7 +49,7 @@ public class menuHandler : MonoBehaviour {
 	/// Releases ads if an ADS object exists, saves the level ID, then reloads scene 0.
 	/// </summary>
 	public void setWorld(int id){
-		GameObject adsObj = GameObject.FindGameObjectWithTag("ADS") as GameObject;
+		GameObject adsObj = GameObject.FindGameObjectWithTag("ADS");
 		if (adsObj != null) {
 			ADS ads = adsObj.GetComponent<ADS>();
 			if (ads != null){

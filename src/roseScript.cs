@@ -15,7 +15,7 @@ public class roseScript : MonoBehaviour
 
 	public virtual void Start()
 	{
-		((MonoBehaviour)this).StartCoroutine(spawnPetals());
+		StartCoroutine(spawnPetals());
 	}
 
 	/// <summary>
@@ -26,8 +26,8 @@ public class roseScript : MonoBehaviour
 		while (true)
 		{
 			yield return new WaitForSeconds(Random.Range(0.3f, 0.6f));
-			GameObject clone = (GameObject)Object.Instantiate(petal, ((Component)this).transform.position, Quaternion.identity);
-			clone.transform.parent = ((Component)this).transform;
+			GameObject clone = Object.Instantiate(petal, transform.position, Quaternion.identity);
+			clone.transform.parent = transform;
 			clone.transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
 		}
 	}
@@ -40,15 +40,15 @@ public class roseScript : MonoBehaviour
 		{
 			counter = 8f;
 		}
-		((Component)this).transform.localScale = new Vector3(counter / 6f, counter / 6f, counter / 6f);
-		((Component)this).transform.localRotation = Quaternion.identity;
-		((Component)this).transform.localPosition = new Vector3(0f, 0f, 0f);
+		transform.localScale = new Vector3(counter / 6f, counter / 6f, counter / 6f);
+		transform.localRotation = Quaternion.identity;
+		transform.localPosition = new Vector3(0f, 0f, 0f);
 		// Position is rebuilt every frame: 2.4 along local z, scaled by world scale, keeps the
 		// offset in proportion to size.
 		Vector3 val = new Vector3(0f, 0f, 2.4f);
-		val.Scale(((Component)this).transform.lossyScale);
-		((Component)this).transform.Translate(val);
-		((Component)this).transform.Rotate(0f, 0f, 0f);
+		val.Scale(transform.lossyScale);
+		transform.Translate(val);
+		transform.Rotate(0f, 0f, 0f);
 	}
 
 	/// <summary>
@@ -56,7 +56,7 @@ public class roseScript : MonoBehaviour
 	/// </summary>
 	public virtual void onDeath()
 	{
-		Object.Instantiate(death, ((Component)this).transform.position, Quaternion.identity);
+		Object.Instantiate(death, transform.position, Quaternion.identity);
 	}
 
 	public virtual void Main()

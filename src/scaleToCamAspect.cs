@@ -12,15 +12,15 @@ public class scaleToCamAspect : MonoBehaviour
 	public virtual void Update()
 	{
 		float num = cam.aspect;
-		Vector3 localScale = ((Component)this).transform.localScale;
+		Vector3 localScale = transform.localScale;
 		float x = num;
 		localScale.x = x;
-		((Component)this).transform.localScale = localScale;
+		transform.localScale = localScale;
 		int y = 1;
-		Vector3 localScale2 = ((Component)this).transform.localScale;
+		Vector3 localScale2 = transform.localScale;
 		float z = y;
 		localScale2.z = z;
-		((Component)this).transform.localScale = localScale2;
+		transform.localScale = localScale2;
 	}
 
 	public virtual void Main()

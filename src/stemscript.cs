@@ -36,7 +36,7 @@ public class stemscript : MonoBehaviour
 	public virtual void Start()
 	{
 		spawn();
-		((MonoBehaviour)this).InvokeRepeating("timed", 1f, 0.025f);
+		InvokeRepeating("timed", 1f, 0.025f);
 	}
 
 	public virtual void spawn()
@@ -44,18 +44,18 @@ public class stemscript : MonoBehaviour
 		GameObject val = null;
 		if (iteration == 0)
 		{
-			val = (GameObject)Object.Instantiate(flower, new Vector3(0f, 0f, 0f), Quaternion.identity);
+			val = Object.Instantiate(flower, new Vector3(0f, 0f, 0f), Quaternion.identity);
 			val.name = "f" + iteration;
 		}
 		if (iteration > 0)
 		{
 			// The stem prefab must carry a stemscript.
-			val = (GameObject)Object.Instantiate(stem, new Vector3(0f, 0f, 0f), Quaternion.identity);
+			val = Object.Instantiate(stem, new Vector3(0f, 0f, 0f), Quaternion.identity);
 			val.name = "n" + iteration;
-			((stemscript)val.GetComponent(typeof(stemscript))).iteration = iteration - 1;
-			((stemscript)val.GetComponent(typeof(stemscript))).direction = direction;
+			val.GetComponent<stemscript>().iteration = iteration - 1;
+			val.GetComponent<stemscript>().direction = direction;
 		}
-		val.transform.parent = ((Component)this).transform;
+		val.transform.parent = transform;
 		val.transform.localScale = scalePower;
 		val.transform.localRotation = Quaternion.identity;
 		val.transform.localPosition = new Vector3(0f, 0f, 0f);
@@ -68,9 +68,9 @@ public class stemscript : MonoBehaviour
 			// Leaves (1 in 3) and side branches (1 in 2) only appear above iteration 1.
 			if (Random.Range(0, 3) < 1)
 			{
-				val = (GameObject)Object.Instantiate(leaf, new Vector3(0f, 0f, 0f), Quaternion.identity);
+				val = Object.Instantiate(leaf, new Vector3(0f, 0f, 0f), Quaternion.identity);
 				val.name = "l" + iteration;
-				val.transform.parent = ((Component)this).transform;
+				val.transform.parent = transform;
 				val.transform.localScale = scalePower;
 				val.transform.localRotation = Quaternion.identity;
 				val.transform.localPosition = new Vector3(0f, 0f, 0f);
@@ -81,16 +81,16 @@ public class stemscript : MonoBehaviour
 			}
 			if (Random.Range(0, 2) < 1)
 			{
-				val = (GameObject)Object.Instantiate(stem, new Vector3(0f, 0f, 0f), Quaternion.identity);
+				val = Object.Instantiate(stem, new Vector3(0f, 0f, 0f), Quaternion.identity);
 				val.name = "s" + iteration;
-				((stemscript)val.GetComponent(typeof(stemscript))).iteration = iteration - 1;
-				val.transform.parent = ((Component)this).transform;
+				val.GetComponent<stemscript>().iteration = iteration - 1;
+				val.transform.parent = transform;
 				val.transform.localRotation = Quaternion.identity;
 				// The side branch gets a random bend from -20 to 19 degrees, and it is stored on
 				// this instance too.
 				direction.x = Random.Range(-20, 20);
 				direction.y = Random.Range(-20, 20);
-				((stemscript)val.GetComponent(typeof(stemscript))).direction = direction;
+				val.GetComponent<stemscript>().direction = direction;
 				val.transform.localScale = scalePower;
 				val.transform.localPosition = new Vector3(0f, 0f, 0f);
 				val2 = new Vector3(0f, 0f, 2f);
@@ -113,17 +113,17 @@ public class stemscript : MonoBehaviour
 		}
 		if (!(counter <= 9f))
 		{
-			((MonoBehaviour)this).CancelInvoke("timed");
+			CancelInvoke("timed");
 		}
-		((Component)this).transform.localScale = new Vector3(snap / 10f, snap / 10f, snap / 10f);
-		((Component)this).transform.localRotation = Quaternion.identity;
-		((Component)this).transform.localPosition = new Vector3(0f, 0f, 0f);
+		transform.localScale = new Vector3(snap / 10f, snap / 10f, snap / 10f);
+		transform.localRotation = Quaternion.identity;
+		transform.localPosition = new Vector3(0f, 0f, 0f);
 		// Position is rebuilt each call. The bend grows with counter/8 and ends at 9/8 of
 		// direction.
 		Vector3 val = new Vector3(0f, 0f, 2.4f);
-		val.Scale(((Component)this).transform.lossyScale);
-		((Component)this).transform.Translate(val);
-		((Component)this).transform.Rotate(direction.x * (counter / 8f), direction.y * (counter / 8f), 0f);
+		val.Scale(transform.lossyScale);
+		transform.Translate(val);
+		transform.Rotate(direction.x * (counter / 8f), direction.y * (counter / 8f), 0f);
 	}
 
 	public virtual void Update()
