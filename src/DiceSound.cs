@@ -35,16 +35,16 @@ public class DiceSound : MonoBehaviour
 		// holds whole seconds, so the real gap varies.
 		if (!(collision.relativeVelocity.magnitude <= impactSoundThreshold) && !(Time.time <= lastTime + 1))
 		{
-			int num = Random.Range(0, 3);
-			if (num == 0)
+			int pick = Random.Range(0, 3);
+			if (pick == 0)
 			{
 				GetComponent<AudioSource>().clip = hit1;
 			}
-			else if (num == 1)
+			else if (pick == 1)
 			{
 				GetComponent<AudioSource>().clip = hit2;
 			}
-			else if (num == 2)
+			else if (pick == 2)
 			{
 				GetComponent<AudioSource>().clip = hit3;
 			}

@@ -17,11 +17,10 @@ public class acctest : MonoBehaviour
 
 	public virtual void Update()
 	{
-		Vector3 acceleration = Input.acceleration;
-		Vector3 vector = acceleration - zeroAc;
+		Vector3 tilt = Input.acceleration - zeroAc;
 		// Remaps device axes into the look direction.
-		Vector3 vector2 = new Vector3(vector.y, 0f - vector.z, 0f - vector.x);
-		gameObject.transform.rotation = Quaternion.LookRotation(vector2);
+		Vector3 lookDirection = new Vector3(tilt.y, 0f - tilt.z, 0f - tilt.x);
+		gameObject.transform.rotation = Quaternion.LookRotation(lookDirection);
 	}
 
 	public virtual void Main()

@@ -75,20 +75,19 @@ public class cameraRotateAndZoom : MonoBehaviour
 		if (Input.touchCount >= 2)
 		{
 			// On a screen 800 pixels wide, fingers 200 apart give 0 and fingers 400 apart give 30.
-			float num = Screen.width / 4;
-			float num2 = Screen.width / 2;
-			Vector2 position2 = Input.GetTouch(0).position;
-			Vector2 vector = position2 - Input.GetTouch(1).position;
-			float num3 = (vector.magnitude - num) / (num2 - num) * 30f;
+			float narrow = Screen.width / 4;
+			float wide = Screen.width / 2;
+			Vector2 spread = Input.GetTouch(0).position - Input.GetTouch(1).position;
+			float scale = (spread.magnitude - narrow) / (wide - narrow) * 30f;
 			// -1 marks a new pinch, so its first frame changes nothing.
 			if (oldScale == -1f)
 			{
-				oldScale = num3;
+				oldScale = scale;
 			}
 			// Spreading the fingers lowers relScale, narrowing the view toward fov 30. Pinching
 			// widens it up to 60.
-			relScale += (oldScale - num3) / 4f;
-			oldScale = num3;
+			relScale += (oldScale - scale) / 4f;
+			oldScale = scale;
 			if (!(relScale >= 0f))
 			{
 				relScale = 0f;
@@ -106,22 +105,22 @@ public class cameraRotateAndZoom : MonoBehaviour
 		cam.fov = 30f + relScaleSnap;
 		// The orbit limit shrinks as the view widens: 25 degrees either way at relScale 0, none at
 		// 30.
-		float num4 = 1f - relScale / 30f;
-		if (!(rotx <= rothoek * num4))
+		float limitFactor = 1f - relScale / 30f;
+		if (!(rotx <= rothoek * limitFactor))
 		{
-			rotx = rothoek * num4;
+			rotx = rothoek * limitFactor;
 		}
-		if (!(rotx >= (0f - rothoek) * num4))
+		if (!(rotx >= (0f - rothoek) * limitFactor))
 		{
-			rotx = (0f - rothoek) * num4;
+			rotx = (0f - rothoek) * limitFactor;
 		}
-		if (!(roty <= rothoek * num4))
+		if (!(roty <= rothoek * limitFactor))
 		{
-			roty = rothoek * num4;
+			roty = rothoek * limitFactor;
 		}
-		if (!(roty >= (0f - rothoek) * num4))
+		if (!(roty >= (0f - rothoek) * limitFactor))
 		{
-			roty = (0f - rothoek) * num4;
+			roty = (0f - rothoek) * limitFactor;
 		}
 		cameraPointA.transform.localRotation = Quaternion.Euler(initrotxa + roty, 0f, 0f) * Quaternion.Euler(0f, initrotya - rotx, 0f);
 		cameraPointB.transform.localRotation = Quaternion.Euler(initrotxb + roty, 0f, 0f) * Quaternion.Euler(0f, initrotyb - rotx, 0f);

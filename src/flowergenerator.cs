@@ -18,10 +18,10 @@ public class flowergenerator : MonoBehaviour
 
 	public virtual void timed()
 	{
-		GameObject val = Object.Instantiate(flowerroot, transform.position + new Vector3(Random.Range(-1f, 1f), 0f, Random.Range(-1f, 1f)), Quaternion.identity);
-		val.transform.parent = transform;
+		GameObject flower = Object.Instantiate(flowerroot, transform.position + new Vector3(Random.Range(-1f, 1f), 0f, Random.Range(-1f, 1f)), Quaternion.identity);
+		flower.transform.parent = transform;
 		// Reset after parenting so each flower matches this object's orientation.
-		val.transform.localRotation = Quaternion.identity;
+		flower.transform.localRotation = Quaternion.identity;
 	}
 
 	public virtual void Main()

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Three angles come from Atan, and the factor turns them into degrees. With aspect 1 every
+/// Two angles come from Atan, and the factor turns them into degrees. With aspect 1 every
 /// collider tilts 30; wider screens tilt the side pair further.
 /// </summary>
 [Serializable]
@@ -18,15 +18,14 @@ public class frustumCollision : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		float num = 1.73205f;
+		float cotHalfFov = 1.73205f;
 		float aspect = GetComponent<Camera>().aspect;
-		float num2 = 1f;
-		float num3 = Mathf.Atan(aspect / num) * 57.2958f;
-		float num4 = Mathf.Atan(num2 / num) * 57.2958f;
-		col1.transform.localRotation = Quaternion.Euler(0f - num4, 0f, 0f);
-		col2.transform.localRotation = Quaternion.Euler(num4, 0f, 0f);
-		col3.transform.localRotation = Quaternion.Euler(0f, num3, 0f);
-		col4.transform.localRotation = Quaternion.Euler(0f, 0f - num3, 0f);
+		float halfWidthAngle = Mathf.Atan(aspect / cotHalfFov) * 57.2958f;
+		float halfHeightAngle = Mathf.Atan(1f / cotHalfFov) * 57.2958f;
+		col1.transform.localRotation = Quaternion.Euler(0f - halfHeightAngle, 0f, 0f);
+		col2.transform.localRotation = Quaternion.Euler(halfHeightAngle, 0f, 0f);
+		col3.transform.localRotation = Quaternion.Euler(0f, halfWidthAngle, 0f);
+		col4.transform.localRotation = Quaternion.Euler(0f, 0f - halfWidthAngle, 0f);
 	}
 
 	public virtual void Main()

@@ -45,9 +45,9 @@ public class roseScript : MonoBehaviour
 		transform.localPosition = new Vector3(0f, 0f, 0f);
 		// Position is rebuilt every frame: 2.4 along local z, scaled by world scale, keeps the
 		// offset in proportion to size.
-		Vector3 val = new Vector3(0f, 0f, 2.4f);
-		val.Scale(transform.lossyScale);
-		transform.Translate(val);
+		Vector3 offset = new Vector3(0f, 0f, 2.4f);
+		offset.Scale(transform.lossyScale);
+		transform.Translate(offset);
 		transform.Rotate(0f, 0f, 0f);
 	}
 

@@ -11,16 +11,10 @@ public class scaleToCamAspect : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		float num = cam.aspect;
 		Vector3 localScale = transform.localScale;
-		float x = num;
-		localScale.x = x;
+		localScale.x = cam.aspect;
+		localScale.z = 1f;
 		transform.localScale = localScale;
-		int y = 1;
-		Vector3 localScale2 = transform.localScale;
-		float z = y;
-		localScale2.z = z;
-		transform.localScale = localScale2;
 	}
 
 	public virtual void Main()

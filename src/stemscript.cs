@@ -41,62 +41,62 @@ public class stemscript : MonoBehaviour
 
 	public virtual void spawn()
 	{
-		GameObject val = null;
+		GameObject part = null;
 		if (iteration == 0)
 		{
-			val = Object.Instantiate(flower, new Vector3(0f, 0f, 0f), Quaternion.identity);
-			val.name = "f" + iteration;
+			part = Object.Instantiate(flower, new Vector3(0f, 0f, 0f), Quaternion.identity);
+			part.name = "f" + iteration;
 		}
 		if (iteration > 0)
 		{
 			// The stem prefab must carry a stemscript.
-			val = Object.Instantiate(stem, new Vector3(0f, 0f, 0f), Quaternion.identity);
-			val.name = "n" + iteration;
-			val.GetComponent<stemscript>().iteration = iteration - 1;
-			val.GetComponent<stemscript>().direction = direction;
+			part = Object.Instantiate(stem, new Vector3(0f, 0f, 0f), Quaternion.identity);
+			part.name = "n" + iteration;
+			part.GetComponent<stemscript>().iteration = iteration - 1;
+			part.GetComponent<stemscript>().direction = direction;
 		}
-		val.transform.parent = transform;
-		val.transform.localScale = scalePower;
-		val.transform.localRotation = Quaternion.identity;
-		val.transform.localPosition = new Vector3(0f, 0f, 0f);
-		Vector3 val2 = new Vector3(0f, 0f, 2f);
-		val2.Scale(val.transform.lossyScale);
-		val.transform.Translate(val2);
-		val.transform.Rotate(direction.x, direction.y, 0f);
+		part.transform.parent = transform;
+		part.transform.localScale = scalePower;
+		part.transform.localRotation = Quaternion.identity;
+		part.transform.localPosition = new Vector3(0f, 0f, 0f);
+		Vector3 offset = new Vector3(0f, 0f, 2f);
+		offset.Scale(part.transform.lossyScale);
+		part.transform.Translate(offset);
+		part.transform.Rotate(direction.x, direction.y, 0f);
 		if (iteration > 1)
 		{
 			// Leaves (1 in 3) and side branches (1 in 2) only appear above iteration 1.
 			if (Random.Range(0, 3) < 1)
 			{
-				val = Object.Instantiate(leaf, new Vector3(0f, 0f, 0f), Quaternion.identity);
-				val.name = "l" + iteration;
-				val.transform.parent = transform;
-				val.transform.localScale = scalePower;
-				val.transform.localRotation = Quaternion.identity;
-				val.transform.localPosition = new Vector3(0f, 0f, 0f);
-				val2 = new Vector3(0f, 0f, 2f);
-				val2.Scale(val.transform.lossyScale);
-				val.transform.Translate(val2);
-				val.transform.Rotate(direction.x, direction.y, Random.Range(-180, 180));
+				part = Object.Instantiate(leaf, new Vector3(0f, 0f, 0f), Quaternion.identity);
+				part.name = "l" + iteration;
+				part.transform.parent = transform;
+				part.transform.localScale = scalePower;
+				part.transform.localRotation = Quaternion.identity;
+				part.transform.localPosition = new Vector3(0f, 0f, 0f);
+				offset = new Vector3(0f, 0f, 2f);
+				offset.Scale(part.transform.lossyScale);
+				part.transform.Translate(offset);
+				part.transform.Rotate(direction.x, direction.y, Random.Range(-180, 180));
 			}
 			if (Random.Range(0, 2) < 1)
 			{
-				val = Object.Instantiate(stem, new Vector3(0f, 0f, 0f), Quaternion.identity);
-				val.name = "s" + iteration;
-				val.GetComponent<stemscript>().iteration = iteration - 1;
-				val.transform.parent = transform;
-				val.transform.localRotation = Quaternion.identity;
+				part = Object.Instantiate(stem, new Vector3(0f, 0f, 0f), Quaternion.identity);
+				part.name = "s" + iteration;
+				part.GetComponent<stemscript>().iteration = iteration - 1;
+				part.transform.parent = transform;
+				part.transform.localRotation = Quaternion.identity;
 				// The side branch gets a random bend from -20 to 19 degrees, and it is stored on
 				// this instance too.
 				direction.x = Random.Range(-20, 20);
 				direction.y = Random.Range(-20, 20);
-				val.GetComponent<stemscript>().direction = direction;
-				val.transform.localScale = scalePower;
-				val.transform.localPosition = new Vector3(0f, 0f, 0f);
-				val2 = new Vector3(0f, 0f, 2f);
-				val2.Scale(val.transform.lossyScale);
-				val.transform.Translate(val2);
-				val.transform.Rotate(direction.x, direction.y, 0f);
+				part.GetComponent<stemscript>().direction = direction;
+				part.transform.localScale = scalePower;
+				part.transform.localPosition = new Vector3(0f, 0f, 0f);
+				offset = new Vector3(0f, 0f, 2f);
+				offset.Scale(part.transform.lossyScale);
+				part.transform.Translate(offset);
+				part.transform.Rotate(direction.x, direction.y, 0f);
 			}
 		}
 	}
@@ -120,9 +120,9 @@ public class stemscript : MonoBehaviour
 		transform.localPosition = new Vector3(0f, 0f, 0f);
 		// Position is rebuilt each call. The bend grows with counter/8 and ends at 9/8 of
 		// direction.
-		Vector3 val = new Vector3(0f, 0f, 2.4f);
-		val.Scale(transform.lossyScale);
-		transform.Translate(val);
+		Vector3 offset = new Vector3(0f, 0f, 2.4f);
+		offset.Scale(transform.lossyScale);
+		transform.Translate(offset);
 		transform.Rotate(direction.x * (counter / 8f), direction.y * (counter / 8f), 0f);
 	}
 
