@@ -18,7 +18,6 @@ public class DiceData  {
 	}
 	public DiceData(string name, Texture2D texture, Color exter, Color inter, byte type){
 		this.name = name;
-		hMap = null;
 		hMap = new byte[texture.width,texture.height];
 		this.exter = exter;
 		this.inter = inter;

@@ -8,7 +8,7 @@ public class DiceDrag : MonoBehaviour {
 	
 	Vector3 acc;
 	bool dragObject = false;
-	Vector3 sTowLast;
+	Vector3 lastTouchPoint;
 	Camera cam;
 	void Start () {
 		float throwForceAmount = 5.0f;
@@ -23,7 +23,7 @@ public class DiceDrag : MonoBehaviour {
 		                                               Random.Range(throwForceAmount,throwForceAmount*2),
 		                                               Random.Range(-throwForceAmount,throwForceAmount)), ForceMode.Impulse);
 		
-		sTowLast = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0));
+		lastTouchPoint = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0));
 	}
 
 	/// <summary>
@@ -72,7 +72,7 @@ public class DiceDrag : MonoBehaviour {
 				GetComponent<Rigidbody>().useGravity = true;
 				// The flick is horizontal, toward the last touched point. For example, 0.1 units
 				// away at deltaTime 0.02 gives 3 units/s.
-				Vector3 force = sTowLast-transform.position;
+				Vector3 force = lastTouchPoint-transform.position;
 				force.y =0;
 				GetComponent<Rigidbody>().velocity = force*1500*Time.deltaTime;
 			}
@@ -117,7 +117,7 @@ public class DiceDrag : MonoBehaviour {
 			if(Physics.Raycast(ray, out hit)) {
 				GetComponent<Rigidbody>().useGravity = false;
 				transform.position = Vector3.Lerp(transform.position, hit.point + new Vector3(0, 0.5f, 0), Time.deltaTime*10);
-				sTowLast = hit.point;
+				lastTouchPoint = hit.point;
 				
 			}
 		}

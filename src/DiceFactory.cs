@@ -39,21 +39,17 @@ public class DiceFactory : MonoBehaviour {
 	}
 
 	public void spawnAlldice(){
-		int[] sum = new int[7];
-		int fulsum = 0;
+		int[] sum = new int[totalDice];
 		for(int i=0;i<totalDice;i++){			
 			sum[i] = PlayerPrefs.GetInt("Dice"+i,0);
-			fulsum += sum[i];
 		}
-		{GameObject obj;
 		for(int i=0;i<totalDice;i++){			
 			for(int j=0;j<sum[i];j++){
-					obj = spawnDice(dice[i],dicelow[i]);
+					spawnDice(dice[i],dicelow[i]);
 			}
 			diceStatus[i].text = sum[i].ToString();
 			if(sum[i] == 0)
 				diceStatus[i].text = string.Empty;
-		}
 		}
 	}
 
@@ -115,13 +111,13 @@ public class DiceFactory : MonoBehaviour {
 
 	public void despawndice(){
 		GameObject[] objs = GameObject.FindGameObjectsWithTag("Dice");
-		foreach(GameObject i in objs){
-			Instantiate(removeFX, i.transform.position, Quaternion.identity);
-			Destroy(i);
+		foreach(GameObject obj in objs){
+			Instantiate(removeFX, obj.transform.position, Quaternion.identity);
+			Destroy(obj);
 		}
 		objs = GameObject.FindGameObjectsWithTag("Collection");
-		foreach(GameObject i in objs){
-			Destroy(i);
+		foreach(GameObject obj in objs){
+			Destroy(obj);
 		}
 	}
 }

@@ -35,10 +35,9 @@ public class DiceFileIO {
 			// that get compressed too. Load reads only the bytes it needs.
 			byte[] compresseddata = CLZF2.Compress( memoryStream.GetBuffer() ); //압축
 			
-			string name = "";
 			// Dots, underscores and spaces are removed from the name, so "my die.1" is saved as
 			// "dice_mydie1".
-			name = data.name.Replace(".","");
+			string name = data.name.Replace(".","");
 			name = name.Replace("_","");
 			name = name.Replace(" ","");
 			
@@ -63,14 +62,12 @@ public class DiceFileIO {
 		Color inter = Color.black;
 		byte type=0;
 		
-		byte[] buffer=null;
-		byte[] buffer2=null;
 		FileStream file = File.OpenRead(addPath(name)); 
-		buffer = new byte[file.Length]; 
-		int bytesRead = file.Read(buffer, 0, ((int)file.Length)); //해당 파일 읽기 
+		byte[] buffer = new byte[file.Length]; 
+		file.Read(buffer, 0, ((int)file.Length)); //해당 파일 읽기 
 
 		file.Close();
-		buffer2 = CLZF2.Decompress(buffer);							//압축해제
+		byte[] buffer2 = CLZF2.Decompress(buffer);							//압축해제
 		
 		System.IO.MemoryStream memoryStream = new MemoryStream(buffer2); //메모리 스트림
 		System.IO.BinaryReader br = new BinaryReader(memoryStream);
@@ -100,17 +97,15 @@ public class DiceFileIO {
 	}
 	
 	private static string addPath (string file) { //파일경로 불러오기
-		string path = string.Empty;
-		path = Application.persistentDataPath + "/" + file;		
-		return path;
+		return Application.persistentDataPath + "/" + file;
 	}
 	
 	public static List<FileInfo> getList(){  //dice파일 리스트항목 획득, 리턴
 		DirectoryInfo info = new DirectoryInfo (addPath (string.Empty));
 		// Only files in the persistent data folder whose names start with "dice_" are returned.
-		FileInfo[] _FileInfo =  info.GetFiles("*.*");
+		FileInfo[] files =  info.GetFiles("*.*");
 		List<FileInfo> returns = new List<FileInfo>();
-		foreach(FileInfo file in _FileInfo)
+		foreach(FileInfo file in files)
 			if(file.Name.StartsWith("dice_"))
 				returns.Add(file);
 		return returns;

@@ -29,8 +29,8 @@ text.gameObject.SetActive(false);
 	/// The count is stored under "Dice" plus the level id and defaults to 1 when never set.
 	/// </summary>
 	public void updateNumber(){
-		int id = PlayerPrefs.GetInt("Dice"+levelID.ToString(),1);
-		text.text = id.ToString();
+		int count = PlayerPrefs.GetInt("Dice"+levelID.ToString(),1);
+		text.text = count.ToString();
 	}
 
 	void resetTouch(){
@@ -95,22 +95,22 @@ text.gameObject.SetActive(false);
 						}
 						resetTouch();
 					}else if(hit.collider.transform.parent!=null && hit.collider.transform.parent.gameObject==this.gameObject){
-								int id = PlayerPrefs.GetInt("Dice"+levelID.ToString(),1);
+								int count = PlayerPrefs.GetInt("Dice"+levelID.ToString(),1);
 						// The count stays between 0 and 5; at either limit the tap is ignored and
 						// the touch is not reset.
-						if(hit.collider.name=="plus" && id<5){
+						if(hit.collider.name=="plus" && count<5){
 							if(!buy){
 								dia.BroadcastMessage("despawndice");
-								PlayerPrefs.SetInt("Dice"+levelID.ToString(),id+1);
+								PlayerPrefs.SetInt("Dice"+levelID.ToString(),count+1);
 								dia.BroadcastMessage("spawnAlldice");
 								updateNumber();
 							}
 							resetTouch();
 						}
-						if(hit.collider.name=="min" && id>0){
+						if(hit.collider.name=="min" && count>0){
 							if(!buy){
 								dia.BroadcastMessage("despawndice");
-								PlayerPrefs.SetInt("Dice"+levelID.ToString(),id-1);
+								PlayerPrefs.SetInt("Dice"+levelID.ToString(),count-1);
 								dia.BroadcastMessage("spawnAlldice");
 								updateNumber();
 							}

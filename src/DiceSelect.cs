@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Swipe-down list of levels that opens from a label, scrolls with momentum and snaps to items.
+/// Swipe-down list of dice that opens from a label, scrolls with momentum and snaps to items.
 /// </summary>
 public class DiceSelect : MonoBehaviour
 {

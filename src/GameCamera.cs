@@ -46,8 +46,7 @@ public class GameCamera : MonoBehaviour {
 				// Resetting the pinch baseline when either finger lands stops the first Moved
 				// frame from making a zoom jump.
 				if(Input.GetTouch(0).phase == TouchPhase.Began || Input.GetTouch(1).phase == TouchPhase.Began){
-					float distance =  Vector3.Distance(Input.GetTouch(0).position,Input.GetTouch(1).position);
-					oldDistance=distance;
+					oldDistance = Vector3.Distance(Input.GetTouch(0).position,Input.GetTouch(1).position);
 				}
 			}
 			if(Input.touchCount == 2){
@@ -73,8 +72,7 @@ public class GameCamera : MonoBehaviour {
 			Quaternion rotation = Quaternion.Euler (y, x, 0);
 			distance = Mathf.Clamp (distance, distanceMin, distanceMax);
 
-			Vector3 nagativeDistance = new Vector3 (0.0f, 0.0f, -distance);
-			Vector3 position = rotation * nagativeDistance + target.position;
+			Vector3 position = rotation * new Vector3 (0.0f, 0.0f, -distance) + target.position;
 
 			// Each frame closes a deltaTime fraction of the remaining gap, so the camera eases
 			// toward the goal instead of snapping.

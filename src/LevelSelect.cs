@@ -224,14 +224,14 @@ public class LevelSelect : MonoBehaviour {
 
 /// <summary>
 /// Quality button. It shows white when saved preference "q" equals qID. A tap sends setQuality to
-/// the dicedialog object. `ones` stops the same release from resending until a new touch begins.
+/// the dicedialog object. `once` stops the same release from resending until a new touch begins.
 /// </summary>
 public class QualityIDHolder : MonoBehaviour{
 	public int qID;
 	private Camera cam;
 	private bool touched = false;
 	private bool lastTouchDown = false;
-	public bool ones = true;
+	public bool once = true;
 	private Vector3 initTouch = Vector3.zero;
 	private Vector3 endTouch = Vector3.zero;
 
@@ -250,7 +250,7 @@ public class QualityIDHolder : MonoBehaviour{
 		
 		if (!touched){
 			if (Input.touchCount > 0 && !lastTouchDown){
-				ones = true;
+				once = true;
 				initTouch = Input.GetTouch(0).position;
 				int layerMask = 1 << 5;
 				RaycastHit hit;
@@ -273,12 +273,12 @@ public class QualityIDHolder : MonoBehaviour{
 			if ((endTouch - initTouch).magnitude < 10.0f){
 				int layerMask = 1 << 5;
 				RaycastHit hit;
-				if (ones && Physics.Raycast(cam.ScreenToWorldPoint(endTouch), Vector3.forward, out hit, 100.0f, layerMask))
+				if (once && Physics.Raycast(cam.ScreenToWorldPoint(endTouch), Vector3.forward, out hit, 100.0f, layerMask))
 				{
 					if (hit.collider.gameObject == gameObject){
 						GameObject gd = GameObject.FindGameObjectWithTag("dicedialog");
 						gd.SendMessage("setQuality",qID);
-						ones = false;
+						once = false;
 					}
 				}
 			}

@@ -33,8 +33,8 @@ public class SettingSelect : MonoBehaviour {
 	}
 	
 	void FixedUpdate () {
-		int b = PlayerPrefs.GetInt("UseOldMenu", 0);
-		if (b == 0){
+		int useOldMenu = PlayerPrefs.GetInt("UseOldMenu", 0);
+		if (useOldMenu == 0){
 			transform.localPosition = targetPosition+offset;
 		
 			if (Input.GetKey(KeyCode.Escape) || Input.GetKey(KeyCode.Menu) || Input.GetKey(KeyCode.Space)){

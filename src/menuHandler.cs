@@ -36,13 +36,13 @@ public class menuHandler : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Hides every panel before showing panels[menu]. The index must be within panels.
+	/// Hides every panel before showing panels[index]. The index must be within panels.
 	/// </summary>
-	public void OpenOption(int menu){
-		foreach (GameObject menuPanels in panels){
-			menuPanels.SetActive(false);
+	public void OpenOption(int index){
+		foreach (GameObject panel in panels){
+			panel.SetActive(false);
 		}
-		panels[menu].SetActive(true);
+		panels[index].SetActive(true);
 	}
 	
 	/// <summary>

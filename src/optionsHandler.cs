@@ -75,9 +75,9 @@ public class optionsHandler : MonoBehaviour {
     	// QualityIDHolder reads "q" to highlight the active button.
     	PlayerPrefs.SetInt("q", num);
         // Requires a child named "DiceFactory". The dice are respawned after a quality change.
-        DiceFactory tmp = transform.FindChild("DiceFactory").GetComponent<DiceFactory>();
-        tmp.despawndice();
-    	tmp.spawnAlldice();
+        DiceFactory factory = transform.FindChild("DiceFactory").GetComponent<DiceFactory>();
+        factory.despawndice();
+    	factory.spawnAlldice();
     }
     
     /// <summary>
