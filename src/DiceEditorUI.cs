@@ -170,9 +170,9 @@ public class DiceEditorUI : MonoBehaviour
 			c.normalColor = Color.white;
 			dice [i].colors = c;
 		}
-		ColorBlock c1 = dice [id].colors;
-		c1.normalColor = Color.yellow;
-		dice [id].colors = c1;
+		ColorBlock chosen = dice [id].colors;
+		chosen.normalColor = Color.yellow;
+		dice [id].colors = chosen;
 		paint.setDice (id);
 	}
 
@@ -194,9 +194,9 @@ public class DiceEditorUI : MonoBehaviour
 			c.normalColor = Color.white;
 			size [i].colors = c;
 		}
-		ColorBlock c1 = size [id].colors;
-		c1.normalColor = Color.yellow;
-		size [id].colors = c1;
+		ColorBlock chosen = size [id].colors;
+		chosen.normalColor = Color.yellow;
+		size [id].colors = chosen;
 		
 	}
 

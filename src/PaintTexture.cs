@@ -35,8 +35,6 @@ public class PaintTexture:MonoBehaviour
 	{
 		MeshRenderer renderer = this.GetComponent<MeshRenderer> ();
 		material = renderer.material;
-		canvas = (Texture2D)material.mainTexture;
-		// Overwrites the texture just read, so the canvas always starts as a fresh blank texture.
 		canvas = new Texture2D (1024, 1024, TextureFormat.RGB24, false);
 
 		renderer.material.mainTexture = canvas;
