@@ -64,7 +64,7 @@ public class DiceFileIO {
 		
 		FileStream file = File.OpenRead(addPath(name)); 
 		byte[] buffer = new byte[file.Length]; 
-		file.Read(buffer, 0, ((int)file.Length)); //해당 파일 읽기 
+		int bytesRead = file.Read(buffer, 0, ((int)file.Length)); //해당 파일 읽기 
 
 		file.Close();
 		byte[] buffer2 = CLZF2.Decompress(buffer);							//압축해제
